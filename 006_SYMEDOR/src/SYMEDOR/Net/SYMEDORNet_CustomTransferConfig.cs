@@ -1,0 +1,42 @@
+using VALVINOR.AS.Base;
+using VALVINOR.AS.CPUInstaller;
+using SYMEDOR.Dialogs;
+using System.IO;
+using System.Runtime.Remoting;
+using System.Windows.Forms;
+using System.Xml.Schema;
+using System.Xml.XPath;
+
+namespace SYMEDOR.Net
+{
+    public class SYMEDORNet_CustomTransferConfig : SYMEDORNet_TransferConfig
+    {
+        /// <summary>
+        /// Same pattern as the full config, but with its own schema and the /CustomTransferConfig
+        /// root element.
+        /// </summary>
+        public SYMEDORNet_CustomTransferConfig() : base()
+        {
+            string xsd = "CustomTransferConfig.xsd";
+            this.XSDFileName = Path.Combine(SYMEDORNet_Globals.BinDirectory, xsd);
+            _rootElement = "/CustomTransferConfig";
+        }
+
+        /// <summary>
+        /// Unlike the full config, this adds no runtime step but does allow removals. Each create
+        /// or copy group is followed by its matching delete group.
+        /// </summary>
+        public override void Read()
+        {
+            Open();
+
+            _listOfActions.Clear();
+            AddInstallModuleActionsToList();
+            AddUninstallModuleActionsToList();
+            AddCreateDirectoryActionsToList(SYMEDORNet_ProjectDependentState.ReadFromFile);
+            AddDeleteDirectoryActionsToList();
+            AddCopyFileActionsToList(SYMEDORNet_ProjectDependentState.ReadFromFile);
+            AddDeleteFileActionsToList();
+        }
+    }
+}

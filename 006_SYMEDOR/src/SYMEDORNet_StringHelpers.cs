@@ -1,0 +1,89 @@
+using System;
+using System.Resources;
+using System.Reflection;
+
+using System.Text;
+
+using VALVINOR.AS.CPUInstaller;
+
+
+public class SYMEDORNet_StringHelpers
+{
+    /// <summary>
+    /// Splits the full name of an LLDR by its module name and its application name.
+    /// </summary>
+    /// <param name="fullBRModuleName">The full LLDR name which should be split</param>
+    /// <param name="brModuleName">The module name (case-sensitive)</param>
+    /// <param name="applicationModuleName">The application name (case-sensitive)</param>
+    public static void SplitBRModuleName(string fullBRModuleName, ref string brModuleName, ref string applicationModuleName)
+    {
+        // Only the first "::" splits the name, so "App::Mod::X" gives application "App" and module
+        // "Mod::X".
+        int indexOfScope = fullBRModuleName.IndexOf("::");
+        // Trivial case: module without namespace
+        if (indexOfScope == -1)
+        {
+            // Full name
+            brModuleName = fullBRModuleName;
+            // No namespace
+            applicationModuleName = "";
+        }
+        else
+        {
+            // Skips the two scope characters; a name ending in "::" yields an empty module name.
+            brModuleName = fullBRModuleName.Substring(indexOfScope + 2);
+            applicationModuleName = fullBRModuleName.Substring(0, indexOfScope);
+        }
+    }
+	
+	/// <summary>
+	/// Returns the text right after the first case-insensitive match of paramName up to the next
+	/// whitespace, so "/opt:abc def" with "/opt:" gives "abc".
+	/// </summary>
+	public static bool GetParamValue(string stringToParse, string paramName, ref string paramValue) {
+        int firstIndex, lastIndex;
+        // Use case insensitive search here
+        firstIndex = stringToParse.IndexOf(paramName, StringComparison.CurrentCultureIgnoreCase);
+        if (firstIndex != -1) {
+            // Take length of paramname as starting point
+            firstIndex += paramName.Length;
+            // Try to find next whitespace (or EOL). Use separate variable to make stepping along the string concurrently possible
+            lastIndex = firstIndex;
+            // When the name ends the string, or sits one short of its end, the loop is skipped and
+            // lastIndex stays at firstIndex.
+            if (lastIndex < stringToParse.Length - 1) {
+                // The loop stops one short of the final character, so a value reaching the string
+                // end keeps its last character.
+                while (lastIndex < stringToParse.Length - 1) {
+                    if (Char.IsWhiteSpace(stringToParse[lastIndex])) {
+                        // Steps back off the whitespace so the extracted value excludes it.
+                        lastIndex -= 1;
+                        break;
+                    }
+                    // Step along one character at a time
+                    lastIndex++;
+                }
+			}
+            // Do the actual extraction
+            paramValue = stringToParse.Substring(firstIndex, lastIndex - firstIndex + 1);
+            return true;
+        }   // else: we didn't find the parameter
+		
+		return false;
+	}
+
+    /// <summary>
+    /// Returns null when the resource name is not found in the resource set.
+    /// </summary>
+    public static string GetResourceText(string resourceName)
+    {
+        // access to localized resource data
+        ResourceManager resManager;
+        Assembly assembly;
+
+        assembly = Assembly.GetExecutingAssembly();
+        resManager = new ResourceManager("SYMEDORNet.Resources.SYMEDORNet_Resources", assembly);
+
+        return resManager.GetString(resourceName);
+    }
+}
