@@ -1,4 +1,5 @@
 using System.IO;
+using SYMEDOR.Net;
 
 public class SYMEDORNet_CustomTransferConfigReader : SYMEDORNet_TransferConfigReader
 {

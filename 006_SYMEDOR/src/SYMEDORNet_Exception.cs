@@ -35,3 +35,27 @@ public class SYMEDORNet_SpecialCharactersInPathException : SYMEDORNet_Exception
         _message = _message.Replace("\\n", "\n");
     }
 }
+
+public class SYMEDORNet_FileNotFoundException : SYMEDORNet_Exception
+{
+    public SYMEDORNet_FileNotFoundException(string path)
+    {
+        _message = String.Format(SYMEDORNet_StringHelpers.GetResourceText("FileNotFound"), path);
+    }
+}
+
+public class SYMEDORNet_DirectoryNotFoundException : SYMEDORNet_Exception
+{
+    public SYMEDORNet_DirectoryNotFoundException(string path)
+    {
+        _message = String.Format(SYMEDORNet_StringHelpers.GetResourceText("DirectoryNotFound"), path);
+    }
+}
+
+public class SYMEDORNet_XMLValidationException : SYMEDORNet_Exception
+{
+    public SYMEDORNet_XMLValidationException(string fileName, string message)
+    {
+        _message = String.Format(SYMEDORNet_StringHelpers.GetResourceText("XMLValidation"), fileName, message);
+    }
+}

@@ -86,7 +86,7 @@ public class SYMEDORNet_Timer : IDisposable
 					break;
 				// The 20 ms poll means a tick can fire up to about 20 ms late, so intervals below
 				// that are not met exactly.
-				Module1.Sleep(20);
+				Thread.Sleep(20);
 			}
 			while (this._timerRunning);
 			GC.KeepAlive(this);

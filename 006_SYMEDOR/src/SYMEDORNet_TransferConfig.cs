@@ -5,6 +5,7 @@ using System.Linq;
 using System.IO;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
+using SYMEDOR.Net;
 
 public abstract class SYMEDORNet_TransferConfig : SYMEDORNet_XMLReader
 {

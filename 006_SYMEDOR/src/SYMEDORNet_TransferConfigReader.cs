@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using System.Windows.Forms;
+using SYMEDOR.Net;
 
 /// <summary>
 /// Base for transfer config readers; a subclass sets the schema file and root element, and Read

@@ -1,5 +1,4 @@
 using VALVINOR.AS.CPUInstaller;
-using SYMEDOR.Dialogs.ProjectInstallation.Common;
 using SYMEDOR.Dialogs.ProjectInstallation.Parameter;
 using SYMEDOR.Dialogs.ProjectInstallation.SettingsDialogs.Interfaces;
 

@@ -1,6 +1,4 @@
 using SYMEDOR.Dialogs.Extensions;
-using SYMEDOR.Dialogs.ExtensionWindows;
-using SYMEDOR.Dialogs.Resources;
 using SYMEDOR.Dialogs.ProjectInstallation.SettingsDialogs.Interfaces;
 using System.Windows;
 using System.Windows.Controls;

@@ -13,6 +13,16 @@ namespace SYMEDOR.Net
         bool _overwrite;
         string _workingDirectory;
 
+        public SYMEDORNet_TransferAction_CopyFile(string targetClass, string sourcePath, string targetPath, bool projectDependent, bool overwrite, string workingDirectory)
+        {
+            _targetClass = targetClass;
+            _sourcePath = sourcePath;
+            _targetPath = targetPath;
+            _projectDependent = projectDependent;
+            _overwrite = overwrite;
+            _workingDirectory = workingDirectory;
+        }
+
         public string TargetClass
         {
             get { return _targetClass; }

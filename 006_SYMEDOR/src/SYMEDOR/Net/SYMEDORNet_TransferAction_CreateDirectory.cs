@@ -8,6 +8,13 @@ namespace SYMEDOR.Net
         string _targetPath;
         bool _projectDependent;
 
+        public SYMEDORNet_TransferAction_CreateDirectory(string targetClass, string targetPath, bool projectDependent)
+        {
+            _targetClass = targetClass;
+            _targetPath = targetPath;
+            _projectDependent = projectDependent;
+        }
+
         public string TargetClass
         {
             get { return _targetClass; }

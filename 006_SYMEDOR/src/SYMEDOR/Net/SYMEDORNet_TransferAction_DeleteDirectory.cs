@@ -8,6 +8,12 @@ namespace SYMEDOR.Net
         string _targetClass;
         string _targetPath;
 
+        public SYMEDORNet_TransferAction_DeleteDirectory(string targetClass, string targetPath)
+        {
+            _targetClass = targetClass;
+            _targetPath = targetPath;
+        }
+
         public string TargetClass
         {
             get { return _targetClass; }

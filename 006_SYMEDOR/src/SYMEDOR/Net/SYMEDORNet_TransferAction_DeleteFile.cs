@@ -8,6 +8,13 @@ namespace SYMEDOR.Net
         string _targetFileName;
         string _targetPath;
 
+        public SYMEDORNet_TransferAction_DeleteFile(string targetClass, string targetFileName, string targetPath)
+        {
+            _targetClass = targetClass;
+            _targetFileName = targetFileName;
+            _targetPath = targetPath;
+        }
+
         public string TargetClass
         {
             get { return _targetClass; }

@@ -11,6 +11,12 @@ namespace SYMEDOR.Net
         string _sourcePath;
         string _workingDirectory;
 
+        public SYMEDORNet_TransferAction_InstallAR(string sourcePath, string workingDirectory)
+        {
+            _sourcePath = sourcePath;
+            _workingDirectory = workingDirectory;
+        }
+
         public string SourcePath
         {
             get { return _sourcePath; }
