@@ -289,9 +289,9 @@ public abstract class SYMEDORNet_TransferConfig : SYMEDORNet_XMLReader
 			var emptyFolder = emptyFolders[i];
 			if (!Directory.EnumerateFileSystemEntries(emptyFolder).Any())
 			{
-				// The leading backslash is trimmed so "C:\w\U\e\f" with folder "C:\w\U" gives
+				// The leading separator is trimmed so "C:\w\U\e\f" with folder "C:\w\U" gives
 				// "e/f".
-				var targetPath = emptyFolder.Substring(userFolder.Length).TrimStart('\\').Replace("\\", "/");
+				var targetPath = emptyFolder.Substring(userFolder.Length).TrimStart('\\', '/').Replace("\\", "/");
 
 				var xpath = "TransferConfig/CreateDirectory";
 				// A folder is skipped when any CreateDirectory tag already has this targetPath, so
