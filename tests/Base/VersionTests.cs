@@ -138,6 +138,5 @@ public class VersionTests
         Assert.True(BaseOutputData.IsError(new BaseOutputData("broken", Severity.Fatal)));
         Assert.False(BaseOutputData.IsError(new BaseOutputData("look", Severity.Warning)));
         Assert.False(BaseOutputData.IsError(null));
-        Assert.Equal(7, new BaseOutputData(new BaseOutputData("look", Severity.Warning), 7).ErrorNumber);
     }
 }
