@@ -10,7 +10,7 @@ namespace VALVINOR.AS.Base.Logging
     /// Formats every ILogger call into one line of time, type, caller and text. The stack frame
     /// numbers count like MultipleDestinationLogger's: 1 is the Write that takes the number.
     /// </summary>
-    public abstract class LoggerBase : ILogger
+    internal abstract class LoggerBase : ILogger
     {
         protected LoggerBase(ILoggerSettings settings)
         {
