@@ -47,7 +47,6 @@ namespace VALVINOR.AS.Base.Logging
                 return logger;
             }
 
-            componentSettings.Name = uniqueLoggerName;
             var reportLogger = new ReportLogger(logger.Settings, componentSettings, new DirectoryInfo(Path.Combine(LogDirectory, "Reports")));
             return new MultipleDestinationLogger(logger, reportLogger);
         }
