@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 /// <summary>
@@ -5,12 +6,26 @@ using System.Collections.Generic;
 /// </summary>
 public class SYMEDORNet_CommandLineParser
 {
+    public SYMEDORNet_CommandLineParser() : this(Environment.CommandLine)
+    {
+    }
+
+    internal SYMEDORNet_CommandLineParser(string commandLine)
+    {
+        // The values after "/opt:" are separated by commas; without "/opt:" the list stays empty.
+        string options = "";
+        splittedCommands = new List<string>();
+        if (SYMEDORNet_StringHelpers.GetParamValue(commandLine, "/opt:", ref options))
+        {
+            splittedCommands.AddRange(options.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
+        }
+    }
+
 	/// <summary>
 	/// This function returns how many parameters in total were passed in &quot;/opt:&quot; while starting the SYMEDOR.
 	/// </summary>
     public int GetNumOfParams()
     {
-        // Throws if the list was never assigned.
         return splittedCommands.Count;
     }
 

@@ -237,9 +237,9 @@ public abstract class SYMEDORNet_TransferConfig : SYMEDORNet_XMLReader
 			// For a file directly in the folder the directory name is empty, so targetPath is "".
 			string targetPath = Path.GetDirectoryName(targetFileName).Replace("\\", "/");
 
-			string xpath = "TransferConfig/CopyFile";
-			// This lookup uses the fixed root "TransferConfig", not _rootElement, and skips files
-			// whose sourcePath already has a CopyFile tag, so repeated calls add no duplicates.
+			string xpath = this._rootElement + "/CopyFile";
+			// Files whose sourcePath already has a CopyFile tag are skipped, so repeated calls add
+			// no duplicates.
 			if (!_xmlDocument.SelectNodes(xpath).OfType<XmlElement>().Any(node => node.GetAttribute("sourcePath") == xmlFilePath))
 			{
 				var newElement = _xmlDocument.CreateElement("CopyFile");
@@ -293,7 +293,7 @@ public abstract class SYMEDORNet_TransferConfig : SYMEDORNet_XMLReader
 				// "e/f".
 				var targetPath = emptyFolder.Substring(userFolder.Length).TrimStart('\\', '/').Replace("\\", "/");
 
-				var xpath = "TransferConfig/CreateDirectory";
+				var xpath = this._rootElement + "/CreateDirectory";
 				// A folder is skipped when any CreateDirectory tag already has this targetPath, so
 				// repeated calls add no duplicates.
 				if (!_xmlDocument.SelectNodes(xpath).OfType<XmlElement>().Any(node => node.GetAttribute("targetPath") == targetPath))

@@ -29,6 +29,13 @@ public class HelperTests
     }
 
     [Fact]
+    public void CommandLineParserCountsTheOptParameters()
+    {
+        Assert.Equal(3, new SYMEDORNet_CommandLineParser("prog.exe /opt:a,b,c -v").GetNumOfParams());
+        Assert.Equal(0, new SYMEDORNet_CommandLineParser("prog.exe -v").GetNumOfParams());
+    }
+
+    [Fact]
     public void SplitBRModuleNameSplitsAtTheFirstScope()
     {
         string module = null, application = null;

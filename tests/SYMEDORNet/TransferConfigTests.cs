@@ -125,23 +125,26 @@ public class TransferConfigTests
         }
     }
 
-    [Fact]
-    public void AddUserFolderStagesTheFilesAndEmptyFoldersOnce()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void AddUserFolderStagesTheFilesAndEmptyFoldersOnce(bool custom)
     {
         using (var folder = new TempFolder())
         {
             folder.Write("User/a.txt", "a");
             folder.Write("User/sub/b.txt", "b");
             Directory.CreateDirectory(Path.Combine(folder.Path, "User/empty"));
-            var config = new SYMEDORNet_FullTransferConfig();
-            var actions = ValidateAndRead(config, folder.Write("TransferConfig.xml", FullConfig), folder.Path);
+            var config = custom ? (SYMEDORNet_TransferConfig)new SYMEDORNet_CustomTransferConfig() : new SYMEDORNet_FullTransferConfig();
+            var actions = ValidateAndRead(config, folder.Write("Config.xml", custom ? CustomConfig : FullConfig), folder.Path);
+            var read = actions.Count;
 
             config.AddUserFolder("User", folder.Path, true);
             config.AddUserFolder("User", folder.Path, true);
 
             Assert.Equal("b", File.ReadAllText(Path.Combine(folder.Path, "FilesToTransfer/User/sub/b.txt")));
             Assert.True(File.Exists(Path.Combine(folder.Path, "FilesToTransfer/User/a.txt")));
-            var added = Execute(actions.Skip(4), new ProjectPropertiesWrapper());
+            var added = Execute(actions.Skip(read), new ProjectPropertiesWrapper());
             Assert.Equal(new[]
             {
                 "CopyFile|" + Path.Combine(folder.Path, "./FilesToTransfer/User/a.txt") + "|User||False|True",
