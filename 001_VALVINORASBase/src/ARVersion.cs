@@ -18,9 +18,9 @@ namespace VALVINOR.AS.Base
         #region Members
 
         /// <summary>
-        /// Highest version still written in the old letter scheme: the build 26 is the letter
-        /// index, so 5.99.26 is the largest value Parse accepts for it. Anything at or below this
-        /// is printed and stored as letter+major.minor, anything above as plain numbers.
+        /// Highest version still written in the old letter scheme: the build is the letter
+        /// index, 0 to 25 for A to Z, so Parse accepts up to 5.99.25 for it. Anything at or below
+        /// this is printed and stored as letter+major.minor, anything above as plain numbers.
         /// </summary>
         private static Version _oldFormatMaxVersion = new Version("5.99.26");
 
@@ -221,11 +221,19 @@ namespace VALVINOR.AS.Base
                 hasSucceeded = version != null;
                 if (hasSucceeded)
                 {
-                    // The Version overload is used so that old-scheme values are range-checked and
-                    // may throw ArgumentOutOfRangeException instead of returning false.
-                    result = new ARVersion(version);
+                    // The Version overload is used so that old-scheme values are range-checked; a
+                    // value out of its range, such as major 0, fails like an unreadable string.
+                    try
+                    {
+                        result = new ARVersion(version);
+                    }
+                    catch (ArgumentOutOfRangeException)
+                    {
+                        hasSucceeded = false;
+                    }
                 }
-                else
+
+                if (!hasSucceeded)
                 {
                     errorInfo = new BaseOutputData(string.Format(
                     CultureInfo.InvariantCulture,
@@ -493,7 +501,7 @@ namespace VALVINOR.AS.Base
             {
                 var result = Version.TryParse(input, out version);
                 // A numeric string at or below the old-format limit must fit the letter scheme,
-                // with build 1..26; a missing build (-1) fails this check.
+                // with build 0..25; a missing build (-1) fails this check.
                 if (result && version <= _oldFormatMaxVersion)
                 {
                     if (version.Major < 1)
@@ -506,14 +514,15 @@ namespace VALVINOR.AS.Base
                         result = false;
                     }
 
-                    if (version.Build < 1 || version.Build > 26)
+                    if (version.Build < 0 || version.Build > 25)
                     {
                         result = false;
                     }
                 }
 
+                // A missing build above the old range, as in 12.30, is taken as 0.
                 version = result
-                              ? new Version(version.Major, version.Minor, version.Build)
+                              ? new Version(version.Major, version.Minor, Math.Max(version.Build, 0))
                               : null;
             }
 

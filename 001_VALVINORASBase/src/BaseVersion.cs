@@ -468,18 +468,18 @@ namespace VALVINOR.AS.Base
         /// <returns></returns>
         public static bool operator >(BaseVersion v1, BaseVersion v2)
         {
-            // An undefined operand on either side makes this return true, before nulls are
-            // checked. v1 != null goes through the overloaded != and so through ==.
-            if (v1 != null && v1.IsUndefined)
-                return true;
-
-            if (v2 != null && v2.IsUndefined)
-                return true;
-
+            // As in CompareTo, a null ranks below any non-null version and an undefined one below
+            // every defined one.
             if (IsNull(v1))
                 return false;
 
             if (IsNull(v2))
+                return true;
+
+            if (v1.IsUndefined)
+                return false;
+
+            if (v2.IsUndefined)
                 return true;
 
             return v1.VersionForCompare > v2.VersionForCompare;
@@ -504,11 +504,8 @@ namespace VALVINOR.AS.Base
         /// <returns></returns>
         public static bool operator <(BaseVersion v1, BaseVersion v2)
         {
-            // This is also true when either operand is undefined, so with an undefined operand
-            // both < and > report true. A null operand ranks below any non-null one.
-            if (v1 != null && v1.IsUndefined)
-                return true;
-
+            // A null operand ranks below any non-null one, and an undefined one below every
+            // defined one.
             if (IsNull(v1) && !IsNull(v2))
                 return true;
 
@@ -519,6 +516,9 @@ namespace VALVINOR.AS.Base
                 return false;
 
             if (v2.IsUndefined)
+                return false;
+
+            if (v1.IsUndefined)
                 return true;
 
             return v1.VersionForCompare < v2.VersionForCompare;

@@ -79,22 +79,23 @@ namespace VALVINOR.AS.Base.Guard
         {
             try
             {
-                // The subject is matched as a substring, so "O=Contoso Machine Works Ltd" would
-                // also match.
+                // Each attribute of the subject stands on a line of its own and must equal the
+                // organization in full, so "O=Contoso Machine Works Ltd" does not match.
                 X509Certificate2 certificate = new X509Certificate2(X509Certificate.CreateFromSignedFile(filePath).Handle);
-                return certificate.Subject.ContainsCaseInsensitive(OrganizationName1) ||
-                       certificate.Subject.ContainsCaseInsensitive(OrganizationName2);
+                var attributes = certificate.SubjectName.Decode(X500DistinguishedNameFlags.UseNewLines).Split('\r', '\n');
+                return attributes.Any(attribute => attribute.EqualsCaseInsensitive(OrganizationName1)) ||
+                       attributes.Any(attribute => attribute.EqualsCaseInsensitive(OrganizationName2));
             }
             catch { }
 
             return false;
         }
 
-        private static bool ContainsCaseInsensitive(this string source, string toCheck)
+        private static bool EqualsCaseInsensitive(this string source, string toCheck)
         {
             // OrdinalIgnoreCase avoids culture-dependent casing when comparing certificate
             // subjects.
-            return source.IndexOf(toCheck, System.StringComparison.OrdinalIgnoreCase) >= 0;
+            return source.Trim().Equals(toCheck, System.StringComparison.OrdinalIgnoreCase);
         }
 
         #endregion

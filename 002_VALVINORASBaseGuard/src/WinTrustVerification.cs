@@ -38,7 +38,8 @@ namespace VALVINOR.AS.Base.Guard
             public WinTrustData(WinTrustFileInfo fileInfo, ShowSecurityWarningDialog dialog)
             {
                 // The native struct needs a pointer to the file info, so a copy is placed in
-                // unmanaged memory that the finalizer frees.
+                // unmanaged memory that the finalizer frees, together with the path string the
+                // copy holds.
                 FileInfoPtr = Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(WinTrustFileInfo)));
                 Marshal.StructureToPtr(fileInfo, FileInfoPtr, false);
 
@@ -52,6 +53,7 @@ namespace VALVINOR.AS.Base.Guard
             {
                 if (FileInfoPtr != IntPtr.Zero)
                 {
+                    Marshal.DestroyStructure(FileInfoPtr, typeof(WinTrustFileInfo));
                     Marshal.FreeCoTaskMem(FileInfoPtr);
                     FileInfoPtr = IntPtr.Zero;
                 }

@@ -74,7 +74,7 @@ namespace SYMEDOR.Dialogs.ProjectInstallation
         private void OnBrowseLocalDirectory(object sender, EventArgs e)
         {
             string currentLocalDirectory = _projectInstallationDialog.LocalDirectory;
-            var dialog = new FolderBrowserDialog();
+            using var dialog = new FolderBrowserDialog();
             // An empty current directory leaves the folder dialog at its default start location.
             if(!string.IsNullOrEmpty(currentLocalDirectory))
             {
@@ -114,7 +114,9 @@ namespace SYMEDOR.Dialogs.ProjectInstallation
             {
                 if (_projectInstallationDialog.SetFixDisk)
                 {
-                    _symedorSpecificSettings.DiskToInstall = int.Parse(_projectInstallationDialog.DiskToInstall);
+                    // A box without a number leaves 0 here; ValidateParameters reports it.
+                    int.TryParse(_projectInstallationDialog.DiskToInstall, out int diskToInstall);
+                    _symedorSpecificSettings.DiskToInstall = diskToInstall;
                 }
                 else
                 {
@@ -135,7 +137,11 @@ namespace SYMEDOR.Dialogs.ProjectInstallation
 
         private bool ValidateParameters()
         {
-            var result = new SymedorParameterValidation(_symedorSpecificSettings, _projectInstallationDialog.SetLocalDirectory).Validate();
+            // A fixed disk number below 1 (an empty box, no number, or the 0 that stands for the
+            // disk dialog) is reported before the other settings.
+            var result = _projectInstallationDialog.SetDisk && _projectInstallationDialog.SetFixDisk && _symedorSpecificSettings.DiskToInstall < 1
+                ? new ValidationState(false, ProjectInstallationResources.InvalidDiskNumber)
+                : new SymedorParameterValidation(_symedorSpecificSettings, _projectInstallationDialog.SetLocalDirectory).Validate();
             if (!result.Passed)
             {
                 _projectInstallationDialog.DisplayErrorMessage(result.ErrorMessage);
@@ -221,8 +227,9 @@ namespace SYMEDOR.Dialogs.ProjectInstallation
             SetInstallationTypeItem();
 
             _projectInstallationDialog.StartArSimAfterInstall = _symedorSpecificSettings.StartArSimAfterInstall;
-            // A stored local directory wins over a disk number. Any DiskToInstall of 0 or more,
-            // including the 0 written when no fixed disk was chosen, selects storage mode.
+            // A stored local directory wins over a disk number. Any DiskToInstall of 0 or more
+            // selects storage mode; the 0 written when no fixed disk was chosen selects the disk
+            // dialog again.
             if (!_symedorSpecificSettings.LocalDirectoryTarget.IsNullOrEmpty())
             {
                 _projectInstallationDialog.InstallInDirectory = true;
@@ -233,7 +240,14 @@ namespace SYMEDOR.Dialogs.ProjectInstallation
             {
                 _projectInstallationDialog.SetDisk = true;
                 _projectInstallationDialog.InstallOnStorage = true;
-                _projectInstallationDialog.DiskToInstall = _symedorSpecificSettings.DiskToInstall.ToString();
+                if (_symedorSpecificSettings.DiskToInstall > 0)
+                {
+                    _projectInstallationDialog.DiskToInstall = _symedorSpecificSettings.DiskToInstall.ToString();
+                }
+                else
+                {
+                    _projectInstallationDialog.SetDiskSelectDialog = true;
+                }
             }
         }
 

@@ -2003,7 +2003,7 @@ internal unsafe partial class Module1
 						}
 						catch (OutOfMemoryException)
 						{
-							IntPtr newBlock = Marshal.ReAllocHGlobal(new IntPtr((void*)begin), new IntPtr(*(int*)__pexit_list_size * 4 + 8));
+							IntPtr newBlock = Marshal.ReAllocHGlobal(new IntPtr((void*)begin), new IntPtr(*(int*)__pexit_list_size * 4 + 16));
 							// Re-bases the end pointer onto the new block, keeping its offset from
 							// begin.
 							end = (delegate*<void>*)((nint)newBlock.ToPointer() - (nint)begin + (nint)end);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 /// <summary>
 /// This class finds out the files which have to be copied during the copy files
@@ -62,8 +63,9 @@ public class SYMEDORNet_InitFileList
         foreach (string filePath in Directory.EnumerateFiles(folder))
         {
             string fileName = Path.GetFileName(filePath);
-            // Comparison is case-sensitive, so names differing only in case are both kept.
-            if (!processedFileNames.Contains(fileName))
+            // Comparison ignores case, as the file systems of the target do, so names differing
+            // only in case are taken once.
+            if (!processedFileNames.Contains(fileName, StringComparer.OrdinalIgnoreCase))
             {
                 entries.Add(new SYMEDORNet_InstallationPackageEntry(folder, filePath));
                 processedFileNames.Add(fileName);

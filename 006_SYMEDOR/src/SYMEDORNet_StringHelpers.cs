@@ -49,15 +49,12 @@ public class SYMEDORNet_StringHelpers
             firstIndex += paramName.Length;
             // Try to find next whitespace (or EOL). Use separate variable to make stepping along the string concurrently possible
             lastIndex = firstIndex;
-            // When the name ends the string, or sits one short of its end, the loop is skipped and
-            // lastIndex stays at firstIndex.
-            if (lastIndex < stringToParse.Length - 1) {
-                // The loop stops one short of the final character, so a value reaching the string
-                // end keeps its last character.
-                while (lastIndex < stringToParse.Length - 1) {
+            // When the name ends the string, the loop is skipped and the value is empty.
+            if (lastIndex < stringToParse.Length) {
+                // lastIndex ends on the whitespace or one past the string, so the value excludes
+                // both.
+                while (lastIndex < stringToParse.Length) {
                     if (Char.IsWhiteSpace(stringToParse[lastIndex])) {
-                        // Steps back off the whitespace so the extracted value excludes it.
-                        lastIndex -= 1;
                         break;
                     }
                     // Step along one character at a time
@@ -65,7 +62,7 @@ public class SYMEDORNet_StringHelpers
                 }
 			}
             // Do the actual extraction
-            paramValue = stringToParse.Substring(firstIndex, lastIndex - firstIndex + 1);
+            paramValue = stringToParse.Substring(firstIndex, lastIndex - firstIndex);
             return true;
         }   // else: we didn't find the parameter
 		

@@ -247,25 +247,24 @@ public abstract class SYMEDORNet_TransferConfig : SYMEDORNet_XMLReader
 				newElement.SetAttribute("sourcePath", xmlFilePath);
 				newElement.SetAttribute("targetPath", targetPath);
 				newElement.SetAttribute("projectDependent", "true");
-				newElement.SetAttribute("overwrite", "true");
+				newElement.SetAttribute("overwrite", overwrite ? "true" : "false");
 				_xmlDocument.DocumentElement.AppendChild(newElement);
 				var str = this._workingDirectory;
-				// The action is built with projectDependent false, although the tag written to the
-				// document says "true".
-				this._listOfActions.Add(new SYMEDORNet_TransferAction_CopyFile("User", xmlFilePath, targetPath, false, true, str));
+				// The action carries the same flags as the tag written to the document.
+				this._listOfActions.Add(new SYMEDORNet_TransferAction_CopyFile("User", xmlFilePath, targetPath, true, overwrite, str));
 			}
 
 			// The file is copied under the working directory at the same relative path the new tag
 			// names, e.g. "./FilesToTransfer/User/a/b.txt".
 			string userSource = Path.Combine(this._workingDirectory, xmlFilePath.Replace("/", "\\"));
 			Directory.CreateDirectory(Path.GetDirectoryName(userSource));
-			// A failed copy, including an existing target when overwrite is false, is ignored and
-			// the loop continues; the tag and action stay in place.
+			// A failed copy is ignored only while a file stands at the target, as when overwrite is
+			// false, so the tag and action never name a file that was not placed.
 			try
 			{
 				File.Copy(file, userSource, overwrite);
 			}
-			catch (Exception)
+			catch (Exception) when (File.Exists(userSource))
 			{
 			}
 		}
@@ -303,7 +302,7 @@ public abstract class SYMEDORNet_TransferConfig : SYMEDORNet_XMLReader
 					newElement.SetAttribute("targetPath", targetPath);
 					newElement.SetAttribute("projectDependent", "true");
 					_xmlDocument.DocumentElement.AppendChild(newElement);
-					_listOfActions.Add(new SYMEDORNet_TransferAction_CreateDirectory("User", targetPath, false));
+					_listOfActions.Add(new SYMEDORNet_TransferAction_CreateDirectory("User", targetPath, true));
 				}
 			}
 		}

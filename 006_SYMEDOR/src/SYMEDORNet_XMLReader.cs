@@ -35,8 +35,9 @@ public abstract class SYMEDORNet_XMLReader : IDisposable
             XmlDocument document = new XmlDocument();
             // No resolver, so external entities and DTDs are not fetched while loading.
             document.XmlResolver = null;
-            _xmlDocument = document;
+            // Kept only once it has loaded, so a file that fails to load is read again next time.
             document.Load(FileName);
+            _xmlDocument = document;
         }
     }
 

@@ -24,6 +24,12 @@ public class VersionTests
         Assert.False(new BaseVersion("3.0.1").IsInRange(range));
         Assert.False(new BaseVersion("0.9").IsInRange(range));
         Assert.True(new BaseVersion("9.0").IsInRange(new VersionRange { FromVersion = new BaseVersion("1.0") }));
+
+        // The operators rank an undefined version lowest, as CompareTo does.
+        Assert.True(new BaseVersion("1.0") > BaseVersion.Empty);
+        Assert.False(BaseVersion.Empty > new BaseVersion("1.0"));
+        Assert.True(BaseVersion.Empty < new BaseVersion("1.0"));
+        Assert.False(new BaseVersion("1.0") < BaseVersion.Empty);
     }
 
     [Fact]
@@ -69,7 +75,15 @@ public class VersionTests
         Assert.Equal(Severity.Error, errorInfo.Severity);
 
         // A numeric version in the old range must name a patch letter.
-        Assert.False(ARVersion.TryParse("4.10.0", out result));
+        Assert.False(ARVersion.TryParse("4.10.26", out result));
+        Assert.True(ARVersion.TryParse("4.10.0", out result));
+        Assert.Equal("A4.10", result.ToString());
+        // Two numeric parts above the old range read as a new-scheme version.
+        Assert.True(ARVersion.TryParse("12.30", out result));
+        Assert.Equal("12.30.0", result.ToString());
+        // An old-scheme string with major 0 is no runtime version to TryParse.
+        Assert.False(ARVersion.TryParse("B0.00", out result, out errorInfo));
+        Assert.Contains("B0.00", errorInfo.Message);
         Assert.True(ARVersion.TryParse(null, out result, out errorInfo));
         Assert.Null(errorInfo);
     }
@@ -79,7 +93,7 @@ public class VersionTests
     {
         using (var folder = new TempFolder())
         {
-            foreach (var name in new[] { "6.1.2", "D0450", "E3.10", "Temp", "ab" })
+            foreach (var name in new[] { "6.1.2", "D0450", "E3.10", "Temp", "ab", "B0000" })
             {
                 Directory.CreateDirectory(Path.Combine(folder.Path, name));
             }

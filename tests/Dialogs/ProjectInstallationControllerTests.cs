@@ -44,6 +44,12 @@ public class ProjectInstallationControllerTests
         Assert.True(update.InstallOnStorage);
         Assert.Equal("2", update.DiskToInstall);
         Assert.True(update.PackageSelectionVisible);
+
+        // 0 is stored for the disk chosen from the dialog, and opens with that choice again.
+        var fromDialog = Open(new SymedorSpecificParameters { DiskToInstall = 0 }, false);
+        Assert.True(fromDialog.InstallOnStorage);
+        Assert.True(fromDialog.SetDiskSelectDialog);
+        Assert.False(fromDialog.SetFixDisk);
     }
 
     [Fact]
@@ -66,6 +72,13 @@ public class ProjectInstallationControllerTests
             Assert.Equal("ARSim", parameters.InstallationType);
 
             dialog.PathToSymedorPackage = folder.Write("update.zip");
+            dialog.DiskToInstall = "";
+            dialog.ClickOk();
+
+            Assert.Equal("Disk number must be an integer between 1 and 99", dialog.ErrorMessage);
+            Assert.Null(dialog.Result);
+
+            dialog.DiskToInstall = "3";
             dialog.ClickOk();
 
             Assert.True(dialog.Result);

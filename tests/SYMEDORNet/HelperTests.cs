@@ -26,6 +26,8 @@ public class HelperTests
         Assert.True(SYMEDORNet_StringHelpers.GetParamValue("-s /file:name", "/file:", ref value));
         Assert.Equal("name", value);
         Assert.False(SYMEDORNet_StringHelpers.GetParamValue("-s", "/file:", ref value));
+        Assert.True(SYMEDORNet_StringHelpers.GetParamValue("-s /file:", "/file:", ref value));
+        Assert.Equal("", value);
     }
 
     [Fact]

@@ -126,9 +126,9 @@ public class TransferConfigTests
     }
 
     [Theory]
-    [InlineData(false)]
-    [InlineData(true)]
-    public void AddUserFolderStagesTheFilesAndEmptyFoldersOnce(bool custom)
+    [InlineData(false, true)]
+    [InlineData(true, false)]
+    public void AddUserFolderStagesTheFilesAndEmptyFoldersOnce(bool custom, bool overwrite)
     {
         using (var folder = new TempFolder())
         {
@@ -139,17 +139,17 @@ public class TransferConfigTests
             var actions = ValidateAndRead(config, folder.Write("Config.xml", custom ? CustomConfig : FullConfig), folder.Path);
             var read = actions.Count;
 
-            config.AddUserFolder("User", folder.Path, true);
-            config.AddUserFolder("User", folder.Path, true);
+            config.AddUserFolder("User", folder.Path, overwrite);
+            config.AddUserFolder("User", folder.Path, overwrite);
 
             Assert.Equal("b", File.ReadAllText(Path.Combine(folder.Path, "FilesToTransfer/User/sub/b.txt")));
             Assert.True(File.Exists(Path.Combine(folder.Path, "FilesToTransfer/User/a.txt")));
             var added = Execute(actions.Skip(read), new ProjectPropertiesWrapper());
             Assert.Equal(new[]
             {
-                "CopyFile|" + Path.Combine(folder.Path, "./FilesToTransfer/User/a.txt") + "|User||False|True",
-                "CopyFile|" + Path.Combine(folder.Path, "./FilesToTransfer/User/sub/b.txt") + "|User|sub|False|True",
-                "CreateDirectory|User|empty|False|True"
+                "CopyFile|" + Path.Combine(folder.Path, "./FilesToTransfer/User/a.txt") + "|User||True|" + overwrite,
+                "CopyFile|" + Path.Combine(folder.Path, "./FilesToTransfer/User/sub/b.txt") + "|User|sub|True|" + overwrite,
+                "CreateDirectory|User|empty|True|True"
             }, added.OrderBy(a => a));
 
             Assert.Throws<SYMEDORNet_DirectoryNotFoundException>(() => config.AddUserFolder("Missing", folder.Path, true));

@@ -19,7 +19,7 @@ public partial class UserDataSettings : Interfaces.IUserDataSettings
     {
         // Opens at the current path if one is set. Cancelling leaves the text unchanged.
         var startFolder = UserDataDirectory;
-        var dialog = new FolderBrowserDialog();
+        using var dialog = new FolderBrowserDialog();
         if (!string.IsNullOrEmpty(startFolder))
         {
             dialog.SelectedPath = startFolder;

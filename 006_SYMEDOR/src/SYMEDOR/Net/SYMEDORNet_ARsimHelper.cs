@@ -16,7 +16,7 @@ namespace SYMEDOR.Net
         /// </summary>
         public static void StartARsim(string directory)
         {
-            Process process = new Process();
+            using Process process = new Process();
             process.StartInfo.FileName = Path.Combine(directory, _ar000LoaderExe);
             if (File.Exists(process.StartInfo.FileName) == false)
                 return;

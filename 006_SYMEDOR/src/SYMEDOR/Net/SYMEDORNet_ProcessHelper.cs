@@ -12,6 +12,7 @@ namespace SYMEDOR.Net
         public static bool IsProcessRunning(string fileName, ref Process returnedProcess)
         {
             Process[] processlist = Process.GetProcessesByName(System.IO.Path.GetFileNameWithoutExtension(fileName));
+            bool found = false;
 
             for (int i = 0; i < processlist.Length; i++)
             {
@@ -21,21 +22,23 @@ namespace SYMEDOR.Net
                 // entries are skipped, so the search goes on.
                 try
                 {
-                    if (string.Compare(process.MainModule.FileName, fileName, StringComparison.CurrentCultureIgnoreCase) == 0)
+                    if (!found && string.Compare(process.MainModule.FileName, fileName, StringComparison.CurrentCultureIgnoreCase) == 0)
                     {
                         // we got it
                         returnedProcess = process;
-                        return true;
+                        found = true;
+                        continue;
                     }
                 }
-                catch (System.Exception e)
+                catch (System.Exception)
                 {
-                    var disposable = e as IDisposable;
-                    if (disposable != null) disposable.Dispose();
                 }
+
+                // Every process that is not handed back is released.
+                process.Dispose();
             }
 
-            return false;
+            return found;
         }
     }
 }
