@@ -80,7 +80,7 @@ namespace VALVINOR.AS.Base
                 throw new ArgumentOutOfRangeException();
             }
 
-            // Build becomes the patch letter via Patch + 65, so 0..25 maps to A..Z; anything else
+            // Build becomes the patch letter via Patch + 'A', so 0..25 maps to A..Z; anything else
             // would print a non-letter.
             if (version.Build < 0 || version.Build > 25)
             {
@@ -191,7 +191,7 @@ namespace VALVINOR.AS.Base
             {
                 // Patch 4, major 3, minor 10 prints as E3.10; minor always gets two digits so 3.5
                 // prints as x3.05.
-                return string.Format(CultureInfo.InvariantCulture, "{0}{1:d1}.{2:d2}", (char)(Patch + 65), Major, Minor);
+                return string.Format(CultureInfo.InvariantCulture, "{0}{1:d1}.{2:d2}", (char)(Patch + 'A'), Major, Minor);
             }
 
             return base.ToString();
@@ -380,7 +380,7 @@ namespace VALVINOR.AS.Base
                                 CultureInfo.InvariantCulture,
                                 "{0}{1}{2}{3}.s1",
                                 automationRuntimeName,
-                                (char)(Patch + 65),
+                                (char)(Patch + 'A'),
                                 Major.ToString(CultureInfo.InvariantCulture),
                                 (Minor / 10).ToString(CultureInfo.InvariantCulture));
 
@@ -476,8 +476,8 @@ namespace VALVINOR.AS.Base
                && char.IsDigit(input[3])
                && char.IsDigit(input[4]))
             {
-                // Subtracting 65 turns the upper-case letter into its index, so A is 0 and E is 4.
-                var normalizedVersion = string.Format(CultureInfo.InvariantCulture, "{0}.{1}{2}.{3}", input[1], input[3], input[4], input[0] - 65); // represent A,B,C, ... Z as 0,1,2 ...
+                // Subtracting 'A' turns the upper-case letter into its index, so A is 0 and E is 4.
+                var normalizedVersion = string.Format(CultureInfo.InvariantCulture, "{0}.{1}{2}.{3}", input[1], input[3], input[4], input[0] - 'A'); // represent A,B,C, ... Z as 0,1,2 ...
                 version = new Version(normalizedVersion);
             }
 
@@ -492,7 +492,7 @@ namespace VALVINOR.AS.Base
             {
                 var normalizedVersion = string.Format(
                     CultureInfo.InvariantCulture,
-                    "{0}.{1}{2}.{3}", input[2], input[4], input[5], input[0] - 65); // represent A,B,C, ... Z as 0,1,2 ...
+                    "{0}.{1}{2}.{3}", input[2], input[4], input[5], input[0] - 'A'); // represent A,B,C, ... Z as 0,1,2 ...
                 version = new Version(normalizedVersion);
             }
 
