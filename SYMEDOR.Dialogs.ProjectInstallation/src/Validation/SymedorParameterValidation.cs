@@ -1,6 +1,7 @@
 using System.IO;
 using System.Text.RegularExpressions;
 using SYMEDOR.Dialogs.Extensions;
+using SYMEDOR.Dialogs.ProjectInstallation.Helpers;
 using SYMEDOR.Dialogs.ProjectInstallation.Parameter;
 
 namespace SYMEDOR.Dialogs.ProjectInstallation.Validation
@@ -79,17 +80,17 @@ namespace SYMEDOR.Dialogs.ProjectInstallation.Validation
             }
 
             // Names are compared exactly and case-sensitively, including the trailing "=".
-            if (!_symedorParameters.IdentifierName.Equals("Default") && _symedorParameters.IdentifierValue.IsNullOrEmpty())
+            if (!_symedorParameters.IdentifierName.Equals(InternalIdentifierNames.InstallAlways) && _symedorParameters.IdentifierValue.IsNullOrEmpty())
             {
                 return new ValidationState(false, ProjectInstallationResources.NoIdentifierSpecified);
             }
 
-            if (_symedorParameters.IdentifierName.Equals("Mac=") && !IsValidMac(_symedorParameters.IdentifierValue))
+            if (_symedorParameters.IdentifierName.Equals(InternalIdentifierNames.MacAddress) && !IsValidMac(_symedorParameters.IdentifierValue))
             {
                return new ValidationState(false, ProjectInstallationResources.InvalidMac);
             }
 
-            if (_symedorParameters.IdentifierName.Equals("Stationnumber=") && !IsValidStationNumber(_symedorParameters.IdentifierValue))
+            if (_symedorParameters.IdentifierName.Equals(InternalIdentifierNames.StationNumber) && !IsValidStationNumber(_symedorParameters.IdentifierValue))
             {
                return new ValidationState(false, string.Format(ProjectInstallationResources.InvalidStationNumber ,_symedorParameters.IdentifierValue));
             }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using VALVINOR.AS.CPUInstaller;
 using SYMEDOR.Dialogs.Extensions;
+using SYMEDOR.Dialogs.ProjectInstallation.Helpers;
 using SYMEDOR.Dialogs.ProjectInstallation.Parameter;
 using SYMEDOR.Dialogs.ProjectInstallation.SettingsDialogs.Interfaces;
 using SYMEDOR.Dialogs.ProjectInstallation.SettingsDialogs.UserControls;
@@ -16,7 +17,7 @@ namespace SYMEDOR.Dialogs.ProjectInstallation.SettingsDialogs.Controller;
 /// </summary>
 public abstract class SettingsController
 {
-    private readonly IList<TargetIdentificationTypeItem> _targetIdentifcation = new List<TargetIdentificationTypeItem>();
+    private readonly IList<TargetIdentificationTypeItem> _targetIdentificationTypes = new List<TargetIdentificationTypeItem>();
 
     /// <summary>
     /// Subscribes to the dialog buttons for the lifetime of the dialog. No handler is ever removed.
@@ -120,16 +121,16 @@ public abstract class SettingsController
     private void OnTargetIdentificationChanged(object sender, TargetIdentificationTypeItem e)
     {
         SettingsDialog.TargetIdentificationSettings.IdentificationValue = "";
-        SettingsDialog.TargetIdentificationSettings.SetIdentificationValueEditable(e.InternalValue != "Default");
+        SettingsDialog.TargetIdentificationSettings.SetIdentificationValueEditable(e.InternalValue != InternalIdentifierNames.InstallAlways);
     }
 
     private void SetTargetIdentification(SymedorSpecificParameters symedorSpecificSettings)
     {
-        var currentSelectedIdentification = _targetIdentifcation
+        var currentSelectedIdentification = _targetIdentificationTypes
             .FirstOrDefault(item => item.InternalValue.Equals(symedorSpecificSettings.IdentifierName, StringComparison.OrdinalIgnoreCase));
 
         // An unknown or null IdentifierName falls back to the first entry, "Default".
-        currentSelectedIdentification ??= _targetIdentifcation.First();
+        currentSelectedIdentification ??= _targetIdentificationTypes.First();
 
         SettingsDialog.TargetIdentificationSettings.IdentificationType = currentSelectedIdentification;
         // Setting an empty IdentifierValue would leave the field as already cleared, so it is
@@ -143,12 +144,12 @@ public abstract class SettingsController
     private void InitializeTargetIdentificationValues()
     {
         // The order sets the combo order, and the first entry serves as the fallback.
-        _targetIdentifcation.Add(new TargetIdentificationTypeItem(ProjectInstallationResources.InstallAlways, "Default"));
-        _targetIdentifcation.Add(new TargetIdentificationTypeItem(ProjectInstallationResources.ConfigID, "ConfigId="));
-        _targetIdentifcation.Add(new TargetIdentificationTypeItem(ProjectInstallationResources.HostName, "Host="));
-        _targetIdentifcation.Add(new TargetIdentificationTypeItem(ProjectInstallationResources.MacAddress, "Mac="));
-        _targetIdentifcation.Add(new TargetIdentificationTypeItem(ProjectInstallationResources.StationNumber, "Stationnumber="));
-        SettingsDialog.TargetIdentificationSettings.InitializeTargetIdentificationTypes(_targetIdentifcation);
+        _targetIdentificationTypes.Add(new TargetIdentificationTypeItem(ProjectInstallationResources.InstallAlways, InternalIdentifierNames.InstallAlways));
+        _targetIdentificationTypes.Add(new TargetIdentificationTypeItem(ProjectInstallationResources.ConfigID, InternalIdentifierNames.ConfigurationId));
+        _targetIdentificationTypes.Add(new TargetIdentificationTypeItem(ProjectInstallationResources.HostName, InternalIdentifierNames.Hostname));
+        _targetIdentificationTypes.Add(new TargetIdentificationTypeItem(ProjectInstallationResources.MacAddress, InternalIdentifierNames.MacAddress));
+        _targetIdentificationTypes.Add(new TargetIdentificationTypeItem(ProjectInstallationResources.StationNumber, InternalIdentifierNames.StationNumber));
+        SettingsDialog.TargetIdentificationSettings.InitializeTargetIdentificationTypes(_targetIdentificationTypes);
     }
 
     /// <summary>
