@@ -293,7 +293,7 @@ namespace SYMEDOR.Dialogs.ProjectInstallation
             {
                 _installationTypeItems.Add(new SimulationInstallationType());
             }
-            _projectInstallationDialog.InitializeInstallationTypes(_installationTypeItems, "DisplayValue");
+            _projectInstallationDialog.InitializeInstallationTypes(_installationTypeItems, nameof(IInstallationType.DisplayValue));
         }
         #endregion
     }

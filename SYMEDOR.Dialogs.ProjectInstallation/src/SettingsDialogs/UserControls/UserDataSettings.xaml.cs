@@ -7,12 +7,12 @@ using SYMEDOR.Dialogs.ProjectInstallation.SettingsDialogs.Interfaces;
 
 namespace SYMEDOR.Dialogs.ProjectInstallation.SettingsDialogs.UserControls;
 
-public partial class UserDataSettings : Interfaces.IUserDataSettings
+public partial class UserDataSettings : IUserDataSettings
 {
     public UserDataSettings()
     {
         InitializeComponent();
-        btBrowse.Click += new RoutedEventHandler(BrowseLocalFolder);
+        btBrowse.Click += BrowseLocalFolder;
     }
 
     private void BrowseLocalFolder(object sender, RoutedEventArgs e)

@@ -2,7 +2,6 @@ using SYMEDOR.Dialogs.Extensions;
 using SYMEDOR.Dialogs.ProjectInstallation.SettingsDialogs.Interfaces;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Interop;
 
 namespace SYMEDOR.Dialogs.ProjectInstallation.SettingsDialogs.UserControls
 {
