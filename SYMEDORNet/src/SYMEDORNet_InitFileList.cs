@@ -17,9 +17,8 @@ public class SYMEDORNet_InitFileList
     public SYMEDORNet_InitFileList(string symedorBaseFolder)
     {
         this.symedorBaseFolder = symedorBaseFolder;
-        string installFolderName = "Install";
         // Install folder below the PVI installation, which is the lowest priority file source.
-        pviBaseFolder = Path.Combine(SYMEDORNet_InstallationPaths.GetPviPath(symedorBaseFolder), installFolderName);
+        pviBaseFolder = Path.Combine(SYMEDORNet_InstallationPaths.GetPviPath(symedorBaseFolder), "Install");
         pviBinFolder = SYMEDORNet_InstallationPaths.GetPviBinPath(symedorBaseFolder);
         systemFolder = Environment.SystemDirectory;
         // Tracks file names already taken so each name is collected only once across all folders.

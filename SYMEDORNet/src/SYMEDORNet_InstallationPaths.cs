@@ -39,14 +39,13 @@ public class SYMEDORNet_InstallationPaths
         {
             return baseSymedorPath;
         }
-        string pviBasePath;
-        pviBasePath = GetPviPath(baseSymedorPath);
+        string pviBasePath = GetPviPath(baseSymedorPath);
         // The tools runtime folder takes precedence over the plain Bin folder when it exists.
-        string tools_bin = Path.Combine(pviBasePath, @"PVI\Tools\PVIRTBin");
-        if (Directory.Exists(tools_bin))
+        string toolsBinPath = Path.Combine(pviBasePath, @"PVI\Tools\PVIRTBin");
+        if (Directory.Exists(toolsBinPath))
         {
-            return tools_bin.TrimEnd('\\');
+            return toolsBinPath.TrimEnd('\\');
         }
-        return Path.Combine(pviBasePath, @"Bin").TrimEnd('\\');
+        return Path.Combine(pviBasePath, "Bin").TrimEnd('\\');
     }
 }

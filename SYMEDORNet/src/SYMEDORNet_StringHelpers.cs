@@ -75,12 +75,7 @@ public class SYMEDORNet_StringHelpers
     public static string GetResourceText(string resourceName)
     {
         // access to localized resource data
-        ResourceManager resManager;
-        Assembly assembly;
-
-        assembly = Assembly.GetExecutingAssembly();
-        resManager = new ResourceManager("SYMEDORNet.Resources.SYMEDORNet_Resources", assembly);
-
-        return resManager.GetString(resourceName);
+        var resourceManager = new ResourceManager("SYMEDORNet.Resources.SYMEDORNet_Resources", Assembly.GetExecutingAssembly());
+        return resourceManager.GetString(resourceName);
     }
 }

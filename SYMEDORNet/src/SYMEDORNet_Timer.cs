@@ -37,7 +37,7 @@ public class SYMEDORNet_Timer : IDisposable
 		this._startingTime = Stopwatch.GetTimestamp();
 		// Each Start creates a new thread; calling it again while running leaves the earlier
 		// thread polling too.
-		Thread thread = new Thread(new ParameterizedThreadStart(this.ThreadProc));
+		Thread thread = new Thread(this.ThreadProc);
 		// Below-normal priority keeps the polling loop from competing with the caller's work.
 		thread.Priority = ThreadPriority.BelowNormal;
 		thread.Start();
@@ -95,12 +95,9 @@ public class SYMEDORNet_Timer : IDisposable
 
 	private bool IsNextTickPending()
 	{
-		long startingTime = this._startingTime;
-		long timestamp = Stopwatch.GetTimestamp();
-
 		// Ticks are converted to milliseconds, e.g. with a frequency of 10,000,000, 5,000,000
 		// ticks give 500 ms.
-		if ((long)(1000d / Stopwatch.Frequency * unchecked(timestamp - startingTime)) >= this._intervalInMilliseconds)
+		if ((long)(1000d / Stopwatch.Frequency * (Stopwatch.GetTimestamp() - this._startingTime)) >= this._intervalInMilliseconds)
 		{
 			// The start time is reset on each tick, so time spent in the callback does not shorten
 			// the next interval.

@@ -121,8 +121,7 @@ public abstract class SYMEDORNet_TransferConfig : SYMEDORNet_XMLReader
 		// Only the first InstallAR tag is used; if none exists, xmlNode is null and reading its
 		// attributes throws.
 		XmlNode xmlNode = this._xmlDocument.SelectSingleNode(this._rootElement + "/InstallAR");
-		string str = this._workingDirectory;
-		this._listOfActions.Add(new SYMEDORNet_TransferAction_InstallAR(xmlNode.Attributes["sourcePath"].Value, str));
+		this._listOfActions.Add(new SYMEDORNet_TransferAction_InstallAR(xmlNode.Attributes["sourcePath"].Value, this._workingDirectory));
 		GC.KeepAlive(this);
 	}
 
@@ -165,8 +164,7 @@ public abstract class SYMEDORNet_TransferConfig : SYMEDORNet_XMLReader
 				projectDependent = Convert.ToBoolean(xmlNode.Attributes["projectDependent"].Value);
 			else
 				projectDependent = projectDependentState != SYMEDORNet_ProjectDependentState.False;
-			string str = this._workingDirectory;
-			this._listOfActions.Add(new SYMEDORNet_TransferAction_CopyFile(xmlNode.Attributes["class"].Value, xmlNode.Attributes["sourcePath"].Value, xmlNode.Attributes["targetPath"].Value, projectDependent, Convert.ToBoolean(xmlNode.Attributes["overwrite"].Value), str));
+			this._listOfActions.Add(new SYMEDORNet_TransferAction_CopyFile(xmlNode.Attributes["class"].Value, xmlNode.Attributes["sourcePath"].Value, xmlNode.Attributes["targetPath"].Value, projectDependent, Convert.ToBoolean(xmlNode.Attributes["overwrite"].Value), this._workingDirectory));
 		}
 		GC.KeepAlive(this);
 	}
@@ -249,9 +247,8 @@ public abstract class SYMEDORNet_TransferConfig : SYMEDORNet_XMLReader
 				newElement.SetAttribute("projectDependent", "true");
 				newElement.SetAttribute("overwrite", overwrite ? "true" : "false");
 				_xmlDocument.DocumentElement.AppendChild(newElement);
-				var str = this._workingDirectory;
 				// The action carries the same flags as the tag written to the document.
-				this._listOfActions.Add(new SYMEDORNet_TransferAction_CopyFile("User", xmlFilePath, targetPath, true, overwrite, str));
+				this._listOfActions.Add(new SYMEDORNet_TransferAction_CopyFile("User", xmlFilePath, targetPath, true, overwrite, this._workingDirectory));
 			}
 
 			// The file is copied under the working directory at the same relative path the new tag
@@ -282,8 +279,7 @@ public abstract class SYMEDORNet_TransferConfig : SYMEDORNet_XMLReader
 		// All nested subfolders are listed, but only those with no files and no subfolders become
 		// steps.
 		var emptyFolders = Directory.GetDirectories(userFolder, "*.*", System.IO.SearchOption.AllDirectories);
-		var n = emptyFolders.Length - 1;
-		for (int i = 0; i <= n; i++)
+		for (int i = 0; i < emptyFolders.Length; i++)
 		{
 			var emptyFolder = emptyFolders[i];
 			if (!Directory.EnumerateFileSystemEntries(emptyFolder).Any())

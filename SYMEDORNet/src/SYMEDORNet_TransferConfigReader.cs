@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using System.Windows.Forms;
 using SYMEDOR.Net;
 
 /// <summary>
@@ -76,23 +75,19 @@ public abstract class SYMEDORNet_TransferConfigReader : SYMEDORNet_XMLReader
         // Only the first InstallAR element is used. If there is none, node is null and this
         // throws.
         XmlNode node = _xmlDocument.SelectSingleNode(_rootElement + "/InstallAR");
-        string tempWorkingDirectory = _workingDirectory;
-        
         // Every attribute read here and below must be present; a missing one makes Attributes[...]
         // return null and throws.
-        _listOfActions.Add(new SYMEDORNet_TransferAction_InstallAR(node.Attributes["sourcePath"].Value, tempWorkingDirectory));
+        _listOfActions.Add(new SYMEDORNet_TransferAction_InstallAR(node.Attributes["sourcePath"].Value, _workingDirectory));
     }
 
     protected void AddInstallModuleActionsToList()
     {
         foreach (XmlNode node in _xmlDocument.SelectNodes(_rootElement + "/InstallModule")){
-            string tempWorkingDirectory = _workingDirectory;
-            
             _listOfActions.Add(new SYMEDORNet_TransferAction_InstallModule(
                 node.Attributes["sourcePath"].Value,
                 node.Attributes["targetMemory"].Value,
                 Convert.ToBoolean(node.Attributes["overwrite"].Value),
-                tempWorkingDirectory));
+                _workingDirectory));
         }
     }
     
@@ -106,23 +101,21 @@ public abstract class SYMEDORNet_TransferConfigReader : SYMEDORNet_XMLReader
     {
         foreach (XmlNode node in _xmlDocument.SelectNodes(_rootElement + "/CopyFile"))
         {
-            bool tempProjectDependent;
+            bool projectDependent;
             // ReadFromFile takes the flag from each element; otherwise every element gets true
             // unless the state is False.
             if (projectDependentState == SYMEDORNet_ProjectDependentState.ReadFromFile)
-                tempProjectDependent = Convert.ToBoolean(node.Attributes["projectDependent"].Value);
+                projectDependent = Convert.ToBoolean(node.Attributes["projectDependent"].Value);
             else
-                tempProjectDependent = projectDependentState != SYMEDORNet_ProjectDependentState.False;
+                projectDependent = projectDependentState != SYMEDORNet_ProjectDependentState.False;
 
-            string tempWorkingDirectory = _workingDirectory;
-            
             _listOfActions.Add(new SYMEDORNet_TransferAction_CopyFile(
                 node.Attributes["class"].Value,
                 node.Attributes["sourcePath"].Value,
                 node.Attributes["targetPath"].Value,
-                tempProjectDependent,
+                projectDependent,
                 Convert.ToBoolean(node.Attributes["overwrite"].Value),
-                tempWorkingDirectory));
+                _workingDirectory));
         }
     }
     
@@ -139,13 +132,13 @@ public abstract class SYMEDORNet_TransferConfigReader : SYMEDORNet_XMLReader
     {
         foreach (XmlNode node in _xmlDocument.SelectNodes(_rootElement + "/CreateDirectory"))
         {
-            bool tempProjectDependent;
+            bool projectDependent;
             if (projectDependentState == SYMEDORNet_ProjectDependentState.ReadFromFile)
-                tempProjectDependent = Convert.ToBoolean(node.Attributes["projectDependent"].Value);
+                projectDependent = Convert.ToBoolean(node.Attributes["projectDependent"].Value);
             else
-                tempProjectDependent = projectDependentState != SYMEDORNet_ProjectDependentState.False;
+                projectDependent = projectDependentState != SYMEDORNet_ProjectDependentState.False;
             
-            _listOfActions.Add(new SYMEDORNet_TransferAction_CreateDirectory(node.Attributes["class"].Value, node.Attributes["targetPath"].Value, tempProjectDependent));
+            _listOfActions.Add(new SYMEDORNet_TransferAction_CreateDirectory(node.Attributes["class"].Value, node.Attributes["targetPath"].Value, projectDependent));
         }
     }
     

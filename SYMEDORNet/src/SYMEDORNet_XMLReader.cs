@@ -48,14 +48,13 @@ public abstract class SYMEDORNet_XMLReader : IDisposable
             throw new SYMEDORNet_FileNotFoundException(XSDFileName);
         }
         XmlSchemaSet schemaSet = new XmlSchemaSet();
-        ValidationEventHandler handler = new ValidationEventHandler(OnValidationEvent);
         // Loads the document first if needed, since the schemas attach to it.
         Open();
         // The schema is registered with the empty target namespace.
         schemaSet.Add("", XSDFileName);
         schemaSet.Compile();
         _xmlDocument.Schemas.Add(schemaSet);
-        _xmlDocument.Validate(handler);
+        _xmlDocument.Validate(OnValidationEvent);
     }
 
     protected XmlDocument _xmlDocument;

@@ -17,8 +17,7 @@ namespace SYMEDOR.Net
         /// </summary>
         public SYMEDORNet_CustomTransferConfig() : base()
         {
-            string xsd = "CustomTransferConfig.xsd";
-            this.XSDFileName = Path.Combine(SYMEDORNet_Globals.BinDirectory, xsd);
+            this.XSDFileName = Path.Combine(SYMEDORNet_Globals.BinDirectory, "CustomTransferConfig.xsd");
             _rootElement = "/CustomTransferConfig";
         }
 

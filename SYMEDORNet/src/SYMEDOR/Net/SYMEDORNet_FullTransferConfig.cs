@@ -17,8 +17,7 @@ namespace SYMEDOR.Net
         /// </summary>
         public SYMEDORNet_FullTransferConfig() : base()
         {
-            string xsd = "TransferConfig.xsd";
-            this.XSDFileName = Path.Combine(SYMEDORNet_Globals.BinDirectory, xsd);
+            this.XSDFileName = Path.Combine(SYMEDORNet_Globals.BinDirectory, "TransferConfig.xsd");
             _rootElement = "/TransferConfig";
         }
 

@@ -11,9 +11,7 @@ namespace SYMEDOR.Net
         {
             get
             {
-                var dir = System.Reflection.Assembly.GetExecutingAssembly().Location;
-                dir = Path.GetDirectoryName(dir);
-                return dir;
+                return Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             }
         }
     }

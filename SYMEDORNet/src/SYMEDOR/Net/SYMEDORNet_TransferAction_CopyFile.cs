@@ -70,20 +70,20 @@ namespace SYMEDOR.Net
             if (additionalData != null)
             {
                 // copy file from Temp\rel to a direcory to additionalData.DestinationDirectory
-                var fi = new System.IO.FileInfo(System.IO.Path.Combine( additionalData.DestinationDirectory, _sourcePath));
+                var fi = new FileInfo(Path.Combine(additionalData.DestinationDirectory, _sourcePath));
                 
                 // write a subdrectory (mapp) to the temp
-                System.IO.Directory.CreateDirectory(fi.DirectoryName);
+                Directory.CreateDirectory(fi.DirectoryName);
                 // Overwrites any staged copy from an earlier run. It throws if the source is
                 // missing, and in that case the installer step is not added.
-                System.IO.File.Copy(System.IO.Path.Combine(_workingDirectory, _sourcePath), fi.FullName, true);
+                File.Copy(Path.Combine(_workingDirectory, _sourcePath), fi.FullName, true);
                 // sourcePath is inside the project already
                 sourcePath = _sourcePath; 
             }
             else
             {
                 // sourcePath will be also relative from Working dir
-                sourcePath = System.IO.Path.Combine(_workingDirectory, _sourcePath);
+                sourcePath = Path.Combine(_workingDirectory, _sourcePath);
             }
 
             projectInformation.GetTransferActions().CopyFile(sourcePath, _targetClass, _targetPath, _projectDependent, _overwrite);
@@ -96,14 +96,12 @@ namespace SYMEDOR.Net
         public override bool IsEqual(SYMEDORNet_ITransferAction action)
         {
             var t = (SYMEDORNet_TransferAction_CopyFile)action;
-            var v = string.Compare(t._targetClass, _targetClass, true) == 0 &&
+            return string.Compare(t._targetClass, _targetClass, true) == 0 &&
                    string.Compare(t._sourcePath, _sourcePath, true) == 0 &&
                    string.Compare(t._targetPath, _targetPath, true) == 0 &&
                    t._projectDependent == _projectDependent &&
                    t._overwrite == _overwrite &&
                    string.Compare(t._workingDirectory, _workingDirectory, true) == 0;
-
-            return v;
         }
 
         public override string GetDebugMessage()

@@ -31,10 +31,8 @@ namespace SYMEDOR.Net
 
         public override void Execute(ProjectPropertiesWrapper projectProperties, ProjectInformationWrapper projectInformation, SYMEDORNet_AdditionalTransferActionData additionalData)
         {
-            string arInstallDir;
-
             // An absolute SourcePath makes Path.Combine ignore _workingDirectory.
-            arInstallDir = System.IO.Path.Combine(_workingDirectory, _sourcePath);
+            string arInstallDir = System.IO.Path.Combine(_workingDirectory, _sourcePath);
             projectProperties.TransferPaths.ArInstallDirectory = arInstallDir;
         }
 
