@@ -1,7 +1,6 @@
 using System.Diagnostics;
 using System.Threading;
 using System;
-using System.Runtime.InteropServices;
 
 public class SYMEDORNet_Timer : IDisposable
 {
@@ -21,7 +20,7 @@ public class SYMEDORNet_Timer : IDisposable
 	}
 
 	// private
-	private void Class_Terminate_Renamed()
+	private void Terminate()
 	{
 		this._timerRunning = false;
 	}
@@ -41,7 +40,6 @@ public class SYMEDORNet_Timer : IDisposable
 		// Below-normal priority keeps the polling loop from competing with the caller's work.
 		thread.Priority = ThreadPriority.BelowNormal;
 		thread.Start();
-		GC.KeepAlive(this);
 	}
 
 	public void Stop()
@@ -61,11 +59,7 @@ public class SYMEDORNet_Timer : IDisposable
 	//private
 	private void ThreadProc(object data)
 	{
-		if (!this._timerRunning)
-		{
-			GC.KeepAlive(this);
-		}
-		else
+		if (this._timerRunning)
 		{
 			do
 			{
@@ -89,7 +83,6 @@ public class SYMEDORNet_Timer : IDisposable
 				Thread.Sleep(20);
 			}
 			while (this._timerRunning);
-			GC.KeepAlive(this);
 		}
 	}
 
@@ -102,7 +95,6 @@ public class SYMEDORNet_Timer : IDisposable
 			// The start time is reset on each tick, so time spent in the callback does not shorten
 			// the next interval.
 			this._startingTime = Stopwatch.GetTimestamp();
-			GC.KeepAlive(this);
 			return true;
 		}
 		return false;
@@ -114,12 +106,12 @@ public class SYMEDORNet_Timer : IDisposable
 	/// <param name="disposing">
 	/// True if the method has been called directly or indirectly by a user's code
 	/// to release the resources. </param>
-	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+	protected virtual void Dispose(bool disposing)
 	{
 		// Disposing only clears the running flag; the thread ends at its next poll and a callback
 		// already running is not interrupted.
 		if (disposing)
-			this.Class_Terminate_Renamed();
+			this.Terminate();
 	}
 
 	// ACHTUNG : Dieser Code wurde hinzugefügt, der das korrekte Implementieren des verwerfbaren Musters unterstützt.
@@ -130,6 +122,5 @@ public class SYMEDORNet_Timer : IDisposable
 	{
 		this.Dispose(true);
 		GC.SuppressFinalize(this);
-		GC.KeepAlive(this);
 	}
 }

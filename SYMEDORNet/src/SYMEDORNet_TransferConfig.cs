@@ -4,7 +4,6 @@ using System;
 using System.Linq;
 using System.IO;
 using System.Runtime.ExceptionServices;
-using System.Runtime.InteropServices;
 using SYMEDOR.Net;
 
 public abstract class SYMEDORNet_TransferConfig : SYMEDORNet_XMLReader
@@ -40,7 +39,7 @@ public abstract class SYMEDORNet_TransferConfig : SYMEDORNet_XMLReader
 		}
 	}
 
-	private void Class_Terminate_Renamed()
+	private void Terminate()
 	{
 	}
 
@@ -89,13 +88,12 @@ public abstract class SYMEDORNet_TransferConfig : SYMEDORNet_XMLReader
 	/// <param name="overwrite">
 	/// If true and file already exists in target system, it will be overwritten.
 	/// </param>
-	public void AddUserFolder(string userFolder, string workingDirectory, [MarshalAs(UnmanagedType.U1)] bool overwrite)
+	public void AddUserFolder(string userFolder, string workingDirectory, bool overwrite)
 	{
 		// A null or empty folder name is not an error; nothing is added and no exception is
 		// raised.
 		if (string.IsNullOrEmpty(userFolder))
 		{
-			GC.KeepAlive(this);
 			return;
 		}
 
@@ -122,7 +120,6 @@ public abstract class SYMEDORNet_TransferConfig : SYMEDORNet_XMLReader
 		// attributes throws.
 		XmlNode xmlNode = this._xmlDocument.SelectSingleNode(this._rootElement + "/InstallAR");
 		this._listOfActions.Add(new SYMEDORNet_TransferAction_InstallAR(xmlNode.Attributes["sourcePath"].Value, this._workingDirectory));
-		GC.KeepAlive(this);
 	}
 
 	/// <summary>
@@ -135,7 +132,6 @@ public abstract class SYMEDORNet_TransferConfig : SYMEDORNet_XMLReader
 		// parse as a boolean string such as "true" or "False".
 		foreach (XmlNode xmlNode in this._xmlDocument.SelectNodes(this._rootElement + "/InstallModule"))
 			this._listOfActions.Add(new SYMEDORNet_TransferAction_InstallModule(xmlNode.Attributes["sourcePath"].Value, xmlNode.Attributes["targetMemory"].Value, Convert.ToBoolean(xmlNode.Attributes["overwrite"].Value), this._workingDirectory));
-		GC.KeepAlive(this);
 	}
 
 	/// <summary>
@@ -146,7 +142,6 @@ public abstract class SYMEDORNet_TransferConfig : SYMEDORNet_XMLReader
 	{
 		foreach (XmlNode xmlNode in this._xmlDocument.SelectNodes(this._rootElement + "/UninstallModule"))
 			this._listOfActions.Add(new SYMEDORNet_TransferAction_UninstallModule(xmlNode.Attributes["moduleName"].Value));
-		GC.KeepAlive(this);
 	}
 
 	/// <summary>
@@ -166,7 +161,6 @@ public abstract class SYMEDORNet_TransferConfig : SYMEDORNet_XMLReader
 				projectDependent = projectDependentState != SYMEDORNet_ProjectDependentState.False;
 			this._listOfActions.Add(new SYMEDORNet_TransferAction_CopyFile(xmlNode.Attributes["class"].Value, xmlNode.Attributes["sourcePath"].Value, xmlNode.Attributes["targetPath"].Value, projectDependent, Convert.ToBoolean(xmlNode.Attributes["overwrite"].Value), this._workingDirectory));
 		}
-		GC.KeepAlive(this);
 	}
 
 	/// <summary>
@@ -177,7 +171,6 @@ public abstract class SYMEDORNet_TransferConfig : SYMEDORNet_XMLReader
 	{
 		foreach (XmlNode xmlNode in this._xmlDocument.SelectNodes(this._rootElement + "/DeleteFile"))
 			this._listOfActions.Add(new SYMEDORNet_TransferAction_DeleteFile(xmlNode.Attributes["class"].Value, xmlNode.Attributes["targetFileName"].Value, xmlNode.Attributes["targetPath"].Value));
-		GC.KeepAlive(this);
 	}
 
 	/// <summary>
@@ -197,7 +190,6 @@ public abstract class SYMEDORNet_TransferConfig : SYMEDORNet_XMLReader
 				projectDependent = projectDependentState != SYMEDORNet_ProjectDependentState.False;
 			this._listOfActions.Add(new SYMEDORNet_TransferAction_CreateDirectory(xmlNode.Attributes["class"].Value, xmlNode.Attributes["targetPath"].Value, projectDependent));
 		}
-		GC.KeepAlive(this);
 	}
 
 	/// <summary>
@@ -208,7 +200,6 @@ public abstract class SYMEDORNet_TransferConfig : SYMEDORNet_XMLReader
 	{
 		foreach (XmlNode xmlNode in this._xmlDocument.SelectNodes(this._rootElement + "/DeleteDirectory"))
 			this._listOfActions.Add(new SYMEDORNet_TransferAction_DeleteDirectory(xmlNode.Attributes["class"].Value, xmlNode.Attributes["targetPath"].Value));
-		GC.KeepAlive(this);
 	}
 
 	/// <summary>
@@ -220,7 +211,7 @@ public abstract class SYMEDORNet_TransferConfig : SYMEDORNet_XMLReader
 	/// <param name="overwrite">
 	/// If true and file already exists in target system, it will be overwritten.
 	/// </param>
-	protected void AddFiles(string userFolder, [MarshalAs(UnmanagedType.U1)] bool overwrite)
+	protected void AddFiles(string userFolder, bool overwrite)
 	{
 		// Files in all nested subfolders are returned, so the relative name below can contain
 		// subfolders.
@@ -265,7 +256,6 @@ public abstract class SYMEDORNet_TransferConfig : SYMEDORNet_XMLReader
 			{
 			}
 		}
-		GC.KeepAlive(this);
 	}
 
 	/// <summary>
@@ -302,7 +292,6 @@ public abstract class SYMEDORNet_TransferConfig : SYMEDORNet_XMLReader
 				}
 			}
 		}
-		GC.KeepAlive(this);
 	}
 
 	// destructor
@@ -310,13 +299,13 @@ public abstract class SYMEDORNet_TransferConfig : SYMEDORNet_XMLReader
 	/// Executed when the object is destroyed.
 	/// </summary>
 	[HandleProcessCorruptedStateExceptions]
-	protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+	protected override void Dispose(bool disposing)
 	{
 		if (disposing)
 		{
 			try
 			{
-				Class_Terminate_Renamed();
+				Terminate();
 			}
 			finally
 			{
