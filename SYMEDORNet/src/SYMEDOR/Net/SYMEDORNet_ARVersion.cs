@@ -36,12 +36,12 @@ namespace SYMEDOR.Net
         /// </summary>
         void SetVersionAsString(string versionAsString)
         {
-            string uppper = versionAsString.ToUpper();
-            _versionAsString = uppper;
+            string upper = versionAsString.ToUpper();
+            _versionAsString = upper;
 
             // Strings without a leading letter go straight to Version, so an empty string throws
             // there.
-            if (uppper.Length > 0 && Char.IsLetter(_versionAsString[0]))
+            if (upper.Length > 0 && Char.IsLetter(_versionAsString[0]))
             {
                 // is a letter as a prefix
                 if (_versionAsString.IndexOf(".") == -1)
@@ -60,12 +60,12 @@ namespace SYMEDOR.Net
                 }
                 // now, we have five characters
                 // an A1.00 format, convert it to 1.00.1
-                System.Char first = _versionAsString[0];
-                // 64 is the code point just before 'A' after upper-casing.
-                string cifer = string.Format("{0}", first - 64);
+                char first = _versionAsString[0];
+                // 'A' gives 1, 'B' gives 2 and so on.
+                string letterNumber = string.Format("{0}", first - 'A' + 1);
                 versionAsString = _versionAsString.Remove(0, 1);
                 versionAsString += ".";
-                versionAsString += cifer;
+                versionAsString += letterNumber;
             }
 
             _version = new Version(versionAsString);
