@@ -2,11 +2,6 @@ using System;
 using System.Resources;
 using System.Reflection;
 
-using System.Text;
-
-using VALVINOR.AS.CPUInstaller;
-
-
 public class SYMEDORNet_StringHelpers
 {
     /// <summary>

@@ -1,11 +1,4 @@
-using VALVINOR.AS.Base;
-using VALVINOR.AS.CPUInstaller;
-using SYMEDOR.Dialogs;
 using System.IO;
-using System.Runtime.Remoting;
-using System.Windows.Forms;
-using System.Xml.Schema;
-using System.Xml.XPath;
 
 namespace SYMEDOR.Net
 {

@@ -1,5 +1,4 @@
 using VALVINOR.AS.CPUInstaller;
-using System.Runtime.CompilerServices;
 
 namespace SYMEDOR.Net
 {
