@@ -35,7 +35,7 @@ namespace VALVINOR.AS.Base
         /// <exception cref="System.FormatException">The string argument is undefined ('n.d.') or is invalid for the major, minor, or build component.</exception>
         public ARVersion(string version)
             : base(
-            !string.IsNullOrEmpty(version) && version != "n.d"
+            !string.IsNullOrEmpty(version) && version != VersionEmptyString
                 ? Parse(version)
                 : new Version(0, 0, 0, 0))
         {
